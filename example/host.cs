@@ -125,14 +125,15 @@ public class host {
 			frame();
 		} else if (words[0] == "drag") {
 			Vector3 start = screenpoint(GameObject.Find(words[1]).transform.position);
+			// Holds half a second, moves in ten steps, then rests two frames before letting go.
 			Vector3 end = Camera.main.ViewportToScreenPoint(new Vector3(float.Parse(words[2]), words.Length > 3 ? float.Parse(words[3]) : start.y / Screen.height, 0f));
 			Input.mousePosition = start;
 			Input.mousedown = Input.mouseheld = true;
 			for (int i = 0; i < 6; i++) {
 				frame();
 			}
-			for (int i = 1; i <= 10; i++) {
-				Input.mousePosition = new Vector3(start.x + (end.x - start.x) * i / 10, start.y + (end.y - start.y) * i / 10, 0f);
+			for (int i = 1; i <= 12; i++) {
+				Input.mousePosition = new Vector3(start.x + (end.x - start.x) * Math.Min(i, 10) / 10, start.y + (end.y - start.y) * Math.Min(i, 10) / 10, 0f);
 				frame();
 			}
 			Input.mouseheld = false;

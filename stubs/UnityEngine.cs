@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine {
@@ -139,19 +138,23 @@ namespace UnityEngine {
 			return scene;
 		}
 
+		/// <summary>As in Unity, an exception in a script is logged and the frame goes on; a coroutine that throws ends.</summary>
 		internal static void Resume (MonoBehaviour owner, IEnumerator steps) {
-			if (steps.MoveNext()) {
-				WaitForSeconds wait = steps.Current as WaitForSeconds;
-				waiting.Add((owner, steps, time + (wait == null ? 0 : wait.seconds)));
+			try {
+				if (steps.MoveNext()) {
+					WaitForSeconds wait = steps.Current as WaitForSeconds;
+					waiting.Add((owner, steps, time + (wait == null ? 0 : wait.seconds)));
+				}
+			} catch (Exception e) {
+				Debug.Log(e);
 			}
 		}
 
 		static void Call (MonoBehaviour script, string method) {
-			MethodInfo info = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			try {
-				info?.Invoke(script, null);
+				script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(script, null);
 			} catch (TargetInvocationException e) {
-				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				Debug.Log(e.InnerException);
 			}
 		}
 	}
