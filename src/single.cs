@@ -360,12 +360,14 @@ public class single : MonoBehaviour
     void addcard()
     {
         clone = opencard[opencard.Count - 1];
+        // A suit picked for a 14 stands in for the real top card, as it does for the player's taps.
+        string topname = tempstr.Count == 0 ? clone.name : tempstr[0];
         abcdefgh = false;
         if (deckcardenabled == 0)
         {
             for (int x = 0; x < player2card.Count; x++)
             {
-                if (clone.name.Substring(clone.name.Length - 1, 1) == player2card[x].name.Substring(player2card[x].name.Length - 1, 1) || clone.name.Substring(0, clone.name.Length - 1) == player2card[x].name.Substring(0, player2card[x].name.Length - 1))
+                if (topname.Substring(topname.Length - 1, 1) == player2card[x].name.Substring(player2card[x].name.Length - 1, 1) || topname.Substring(0, topname.Length - 1) == player2card[x].name.Substring(0, player2card[x].name.Length - 1))
                 {
                     if (player2card[x].name.Substring(0, player2card[x].name.Length - 1) == "2")
                     {
@@ -431,7 +433,7 @@ public class single : MonoBehaviour
                         break;
                     }
                 }
-                else if (int.Parse(clone.name.Substring(0, clone.name.Length - 1)) == 14 && clone.name.Substring(clone.name.Length - 1, 1) == player2card[x].name.Substring(player2card[x].name.Length - 1, 1))
+                else if (int.Parse(topname.Substring(0, topname.Length - 1)) == 14 && topname.Substring(topname.Length - 1, 1) == player2card[x].name.Substring(player2card[x].name.Length - 1, 1))
                 {
                     if (int.Parse(player2card[x].name.Substring(0, player2card[x].name.Length - 1)) == 13 || int.Parse(player2card[x].name.Substring(0, player2card[x].name.Length - 1)) == 2 || int.Parse(player2card[x].name.Substring(0, player2card[x].name.Length - 1)) == 14)
                     {
@@ -450,9 +452,9 @@ public class single : MonoBehaviour
                         break;
                     }
                 }
-                else if (int.Parse(player2card[x].name.Substring(0, player2card[x].name.Length - 1)) == int.Parse(clone.name.Substring(0, clone.name.Length - 1)) + 1 || int.Parse(player2card[x].name.Substring(0, player2card[x].name.Length - 1)) == int.Parse(clone.name.Substring(0, clone.name.Length - 1)) - 1 || int.Parse(player2card[x].name.Substring(0, player2card[x].name.Length - 1)) == int.Parse(clone.name.Substring(0, clone.name.Length - 1)))
+                else if (int.Parse(player2card[x].name.Substring(0, player2card[x].name.Length - 1)) == int.Parse(topname.Substring(0, topname.Length - 1)) + 1 || int.Parse(player2card[x].name.Substring(0, player2card[x].name.Length - 1)) == int.Parse(topname.Substring(0, topname.Length - 1)) - 1 || int.Parse(player2card[x].name.Substring(0, player2card[x].name.Length - 1)) == int.Parse(topname.Substring(0, topname.Length - 1)))
                 {
-                    if (clone.name.Substring(clone.name.Length - 1, 1) == player2card[x].name.Substring(player2card[x].name.Length - 1, 1))
+                    if (topname.Substring(topname.Length - 1, 1) == player2card[x].name.Substring(player2card[x].name.Length - 1, 1))
                     {
                         if (player2card[x].name.Substring(0, player2card[x].name.Length - 1) == "13")
                         {
