@@ -1015,15 +1015,15 @@ public class play : MonoBehaviour {
 		} else {
 			tempobjs.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, tempobjs.transform.position.y, -1f);
 		}
-		// Rising above y 0.2 moves the card to index 10, the first upper-row slot, by swapping it
-		// step by step.
-		if (abcd.IndexOf(tempobjs) < 10 && temppos1.y > 0.2f) {
+		// With more than 10 cards, rising above y 0.2 moves the card to index 10, the first upper-row
+		// slot, by swapping it step by step.
+		if (abcd.Count > 10 && abcd.IndexOf(tempobjs) < 10 && temppos1.y > 0.2f) {
 			for(int i = abcd.IndexOf(tempobjs) + 1; i < 10; i++) {
 				swap(tempobjs, abcd[i], abcd);
 				temppos = abcd[i + 1].transform.position;
 			}
 			swap(tempobjs, abcd[10], abcd);
-			temppos = abcd[11].transform.position;
+			temppos = abcd[Mathf.Min(11, abcd.Count - 1)].transform.position;
 		}
 		// Dropping below y 0.2 moves the card from the upper row down to index 9, the last
 		// bottom-row slot.
@@ -1226,7 +1226,7 @@ public class play : MonoBehaviour {
 					temppos = tempobjs.transform.position;
 					// temppos keeps the press position. On release an unchanged position means the
 					// card was tapped, not dragged.
-					temppos1 = Camera.main.ScreenToViewportPoint(tempobjs.transform.position);
+					temppos1 = Camera.main.WorldToViewportPoint(tempobjs.transform.position);
 
 					moveornot = false;
 					StartCoroutine(checkmove());

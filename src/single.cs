@@ -1128,10 +1128,10 @@ public class single : MonoBehaviour
     }
     /// <summary>
     /// Drags a held card within its own hand and reorders the hand as the card passes its
-    /// neighbours. Hands over 7 cards can also move between the two rows. The row follows the
-    /// pointer's viewport y, but only while it is between 0.09 and 0.31. Dragging above 0.2 moves
-    /// the card into the second row, from index 10 on, and dragging below moves it into the first
-    /// row.
+    /// neighbours. Hands over 7 cards can also move up and down, and those over 10 between the two
+    /// rows. The row follows the pointer's viewport y, but only while it is between 0.09 and 0.31.
+    /// Dragging above 0.2 moves the card into the second row, from index 10 on, and dragging below
+    /// moves it into the first row.
     /// </summary>
     void cardmovement(List<GameObject> abcd)
     {
@@ -1150,7 +1150,7 @@ public class single : MonoBehaviour
         {
             tempobjs.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, tempobjs.transform.position.y, -1f);
         }
-        if (abcd.IndexOf(tempobjs) < 10 && temppos1.y > 0.2f)
+        if (abcd.Count > 10 && abcd.IndexOf(tempobjs) < 10 && temppos1.y > 0.2f)
         {
             for (int x = abcd.IndexOf(tempobjs) + 1; x < 10; x++)
             {
@@ -1158,7 +1158,7 @@ public class single : MonoBehaviour
                 temppos = abcd[x + 1].transform.position;
             }
             swap(tempobjs, abcd[10], abcd);
-            temppos = abcd[11].transform.position;
+            temppos = abcd[Mathf.Min(11, abcd.Count - 1)].transform.position;
         }
         if (abcd.IndexOf(tempobjs) > 9 && temppos1.y < 0.2f)
         {
@@ -1351,7 +1351,7 @@ public class single : MonoBehaviour
                 {
                     tempobjs = hit2.collider.gameObject;
                     temppos = tempobjs.transform.position;
-                    temppos1 = Camera.main.ScreenToViewportPoint(tempobjs.transform.position);
+                    temppos1 = Camera.main.WorldToViewportPoint(tempobjs.transform.position);
                     moveornot = false;
                     StartCoroutine(checkmove());
                 }

@@ -66,6 +66,18 @@ static class table {
 		return screen = game.act("wait 5");
 	}
 
+	/// <summary>Ends the turns, answering a pick-up alert with OK, until player 1 holds n cards or more and has the turn.</summary>
+	public static bool grow (host game, int n) {
+		for (int turn = 0; turn < 30; turn++) {
+			if (hand(1).Length >= n && shown("arrowimg0") && !shown("pickupalertview") && !shown("counttext") && !shown("analysisview")) {
+				return true;
+			}
+			game.act(shown("pickupalertview") ? "click pickupalertokbtn" : "click nextturnbtn");
+			screen = game.act("wait 5");
+		}
+		return false;
+	}
+
 	/// <summary>
 	/// Plays on as the players would until done() holds, false if it never does in 300 turns: the
 	/// player whose hand shows answers an alert with OK, taps each card once, picks spades after a

@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 using static table;
 
@@ -54,18 +57,30 @@ public class turns {
 		Assert.NotEqual(card, row()[0]);
 		Assert.Contains(card, row());
 		Assert.Equal(pile, top);
-		for (int turn = 0; turn < 20 && (hand(1).Length < 11 || !shown("arrowimg0") || shown("pickupalertview")); turn++) {
-			if (shown("pickupalertview")) {
-				game.act("click pickupalertokbtn");
-			} else {
-				game.act("click nextturnbtn");
-			}
-			screen = game.act("wait 3");
-		}
+		Assert.True(grow(game, 11));
 		Assert.Equal(hand(1).Length - 10, screen.Split('\n').First(l => l.StartsWith("hand, second row: ")).Split(' ').Length - 3);
 		card = row()[0];
 		screen = game.act("drag " + card + " 0.5 0.3");
 		Assert.Contains("hand, second row: " + card + "\n", screen);
+
+		// 8 to 10 cards make one row: a card dragged up stays in it. A card in the second row
+		// dragged along it stays there.
+		TextWriter log = Console.Error;
+		StringWriter errors = new StringWriter();
+		Console.SetError(errors);
+		foreach (string mode in new[] { "singlebtn", "playbtn 0" }) {
+			game = deal(mode, () => grow(table.game, 8) && hand(1).Length < 11);
+			card = row()[0];
+			screen = game.act("drag " + card + " " + Camera.main.WorldToViewportPoint(GameObject.Find(card).transform.position).x + " 0.3");
+			Assert.Equal(card, row()[0]);
+			Assert.True(grow(game, 11));
+			card = row()[0];
+			game.act("drag " + card + " 0.5 0.3");
+			screen = game.act("drag " + card + " 0.7");
+			Assert.DoesNotContain(card, row());
+		}
+		Console.SetError(log);
+		Assert.Equal("", errors.ToString());
 	}
 
 	[Fact]
