@@ -492,6 +492,7 @@ public class play : MonoBehaviour {
 		if (abcd == "no") {
 			alertview.SetActive(false);
 		} else {
+			Time.timeScale = 1f;
 			SceneManager.LoadScene("menuscreen");
 			alertview.SetActive(false);
 		}
@@ -587,6 +588,7 @@ public class play : MonoBehaviour {
 	void mvalertyesbtnaction () {
 		btnsound.GetComponent<AudioSource>().Play();
 		mvalertview.SetActive(false);
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("menuscreen");
 	}
 

@@ -727,6 +727,7 @@ public class single : MonoBehaviour
         }
         else
         {
+            Time.timeScale = 1;
             SceneManager.LoadScene("menuscreen");
             alertview.SetActive(false);
         }
@@ -820,6 +821,7 @@ public class single : MonoBehaviour
     {
         btnsound.GetComponent<AudioSource>().Play();
         mvalertview.SetActive(false);
+        Time.timeScale = 1;
         SceneManager.LoadScene("menuscreen");
     }
     void mvalertnobtnaction()

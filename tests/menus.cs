@@ -110,6 +110,17 @@ public class menus {
 		game.act("click mainbtn");
 		game.act("click mvmainmenubtn");
 		Assert.Contains("scene: menuscreen", game.act("click mvalertyesbtn"));
+		Assert.Equal(1f, Time.timeScale);
+		game.act("click playbtn 0");
+		game.act("click mainbtn");
+		game.act("key escape");
+		Assert.Contains("scene: menuscreen", game.act("click alertyes"));
+		Assert.Equal(1f, Time.timeScale);
+		game.act("click playbtn 0");
+		game.act("click mainbtn");
+		game.act("click mvmainmenubtn");
+		Assert.Contains("scene: menuscreen", game.act("click mvalertyesbtn"));
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
