@@ -295,6 +295,7 @@ public class single : MonoBehaviour
                     card2enabled = card2enabled + 2;
                     normalprevious2(player2card[a], player2card, clone.name);
                     deckcardenabled = 1;
+                    a--;
                 }
                 else if (player2card[a].name == "11s" || player2card[a].name == "11c")
                 {
@@ -306,6 +307,7 @@ public class single : MonoBehaviour
                     card2enabled = card2enabled + 5;
                     normalprevious2(player2card[a], player2card, clone.name);
                     deckcardenabled = 1;
+                    a--;
                 }
             }
             // If it could not add to the penalty, it blocks with an 11 of diamonds or hearts. With
