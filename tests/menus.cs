@@ -106,21 +106,14 @@ public class menus {
 		Assert.False(shown("alertview"));
 		game.act("key escape");
 		Assert.Contains("scene: menuscreen", game.act("click alertyes"));
-		game.act("click singlebtn");
-		game.act("click mainbtn");
-		game.act("click mvmainmenubtn");
-		Assert.Contains("scene: menuscreen", game.act("click mvalertyesbtn"));
-		Assert.Equal(1f, Time.timeScale);
-		game.act("click playbtn 0");
-		game.act("click mainbtn");
-		game.act("key escape");
-		Assert.Contains("scene: menuscreen", game.act("click alertyes"));
-		Assert.Equal(1f, Time.timeScale);
-		game.act("click playbtn 0");
-		game.act("click mainbtn");
-		game.act("click mvmainmenubtn");
-		Assert.Contains("scene: menuscreen", game.act("click mvalertyesbtn"));
-		Assert.Equal(1f, Time.timeScale);
+		// From the pause menu, by its main menu button or by Escape: the clock runs again.
+		foreach (string[] leave in new[] { new[] { "singlebtn", "click mvmainmenubtn", "click mvalertyesbtn" }, new[] { "playbtn 0", "key escape", "click alertyes" }, new[] { "playbtn 0", "click mvmainmenubtn", "click mvalertyesbtn" } }) {
+			game.act("click " + leave[0]);
+			game.act("click mainbtn");
+			game.act(leave[1]);
+			Assert.Contains("scene: menuscreen", game.act(leave[2]));
+			Assert.Equal(1f, Time.timeScale);
+		}
 	}
 
 	[Fact]

@@ -66,10 +66,13 @@ static class table {
 		return screen = game.act("wait 5");
 	}
 
+	/// <summary>Whether the last screen shows the hand-over count or the computer thinking.</summary>
+	public static bool waiting () { return shown("counttext") || shown("analysisview"); }
+
 	/// <summary>Ends the turns, answering a pick-up alert with OK, until player 1 holds n cards or more and has the turn.</summary>
 	public static bool grow (host game, int n) {
 		for (int turn = 0; turn < 30; turn++) {
-			if (hand(1).Length >= n && shown("arrowimg0") && !shown("pickupalertview") && !shown("counttext") && !shown("analysisview")) {
+			if (hand(1).Length >= n && shown("arrowimg0") && !shown("pickupalertview") && !waiting()) {
 				return true;
 			}
 			game.act(shown("pickupalertview") ? "click pickupalertokbtn" : "click nextturnbtn");
@@ -88,7 +91,6 @@ static class table {
 			screen = game.act(action);
 			return done();
 		}
-		bool waiting () { return shown("counttext") || shown("analysisview"); }
 		screen = game.act("wait 0");
 		for (int turn = 0; turn < 300; turn++) {
 			if (shown("winalertview1") && go("click winalertokbtn")) {
