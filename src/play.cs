@@ -981,12 +981,12 @@ public class play : MonoBehaviour {
 	/// Swaps two cards' places in the hand list and re-lays the hand, so a dragged card shifts its
 	/// neighbour into its old slot.
 	/// </summary>
-	void swap (GameObject firstobj, GameObject lastobj, List<GameObject> abcd) {
-		int first = abcd.IndexOf(firstobj);
-		int last = abcd.IndexOf(lastobj);
-		abcd[first] = lastobj;
-		abcd[last] = firstobj;
-		setpage(abcd);
+	void swap (GameObject firstobj, GameObject lastobj, List<GameObject> playercard) {
+		int first = playercard.IndexOf(firstobj);
+		int last = playercard.IndexOf(lastobj);
+		playercard[first] = lastobj;
+		playercard[last] = firstobj;
+		setpage(playercard);
 	}
 
 	/// <summary>
@@ -1004,10 +1004,10 @@ public class play : MonoBehaviour {
 	/// Sideways movement of more than one world unit past the last slot swaps it with its neighbour
 	/// in the same row.
 	/// </summary>
-	void cardmovement (List<GameObject> abcd) {
+	void cardmovement (List<GameObject> playercard) {
 		// Only hands of more than seven cards allow vertical dragging, clamped between viewport y
 		// 0.09 and 0.31. Smaller hands slide along their row only.
-		if (abcd.Count > 7) {
+		if (playercard.Count > 7) {
 			if (Camera.main.ScreenToViewportPoint(Input.mousePosition).y > 0.09f) {
 				if (Camera.main.ScreenToViewportPoint(Input.mousePosition).y < 0.31f) {
 					temppos1 = Camera.main.ScreenToViewportPoint(Input.mousePosition);
@@ -1019,51 +1019,51 @@ public class play : MonoBehaviour {
 		}
 		// With more than 10 cards, rising above y 0.2 moves the card to index 10, the first upper-row
 		// slot, by swapping it step by step.
-		if (abcd.Count > 10 && abcd.IndexOf(tempobjs) < 10 && temppos1.y > 0.2f) {
-			for(int i = abcd.IndexOf(tempobjs) + 1; i < 10; i++) {
-				swap(tempobjs, abcd[i], abcd);
-				temppos = abcd[i + 1].transform.position;
+		if (playercard.Count > 10 && playercard.IndexOf(tempobjs) < 10 && temppos1.y > 0.2f) {
+			for(int i = playercard.IndexOf(tempobjs) + 1; i < 10; i++) {
+				swap(tempobjs, playercard[i], playercard);
+				temppos = playercard[i + 1].transform.position;
 			}
-			swap(tempobjs, abcd[10], abcd);
-			temppos = abcd[Mathf.Min(11, abcd.Count - 1)].transform.position;
+			swap(tempobjs, playercard[10], playercard);
+			temppos = playercard[Mathf.Min(11, playercard.Count - 1)].transform.position;
 		}
 		// Dropping below y 0.2 moves the card from the upper row down to index 9, the last
 		// bottom-row slot.
-		if (abcd.IndexOf(tempobjs) > 9 && temppos1.y < 0.2f) {
-			for(int i = abcd.IndexOf(tempobjs) - 1; i > 9; i--) {
-				swap(tempobjs, abcd[i], abcd);
-				temppos = abcd[i - 1].transform.position;
+		if (playercard.IndexOf(tempobjs) > 9 && temppos1.y < 0.2f) {
+			for(int i = playercard.IndexOf(tempobjs) - 1; i > 9; i--) {
+				swap(tempobjs, playercard[i], playercard);
+				temppos = playercard[i - 1].transform.position;
 			}
-			swap(tempobjs, abcd[9], abcd);
-			temppos = abcd[8].transform.position;
+			swap(tempobjs, playercard[9], playercard);
+			temppos = playercard[8].transform.position;
 		}
 
-		if (abcd.Count < 11 ){
-			if (tempobjs.transform.position.x < temppos.x - 1f && abcd.IndexOf(tempobjs) != 0) {
-				swap(tempobjs, abcd[abcd.IndexOf(tempobjs) - 1], abcd);
-				temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+		if (playercard.Count < 11 ){
+			if (tempobjs.transform.position.x < temppos.x - 1f && playercard.IndexOf(tempobjs) != 0) {
+				swap(tempobjs, playercard[playercard.IndexOf(tempobjs) - 1], playercard);
+				temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
 			}
-			if (tempobjs.transform.position.x > temppos.x + 1f && abcd.IndexOf(tempobjs) != abcd.Count - 1) {
-				swap(tempobjs, abcd[abcd.IndexOf(tempobjs) + 1], abcd);
-				temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+			if (tempobjs.transform.position.x > temppos.x + 1f && playercard.IndexOf(tempobjs) != playercard.Count - 1) {
+				swap(tempobjs, playercard[playercard.IndexOf(tempobjs) + 1], playercard);
+				temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
 			}
-		}else if (abcd.IndexOf(tempobjs) < 10) {
-			if (tempobjs.transform.position.x < temppos.x - 1f && abcd.IndexOf(tempobjs) != 0) {
-				swap(tempobjs, abcd[abcd.IndexOf(tempobjs) - 1], abcd);
-				temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+		}else if (playercard.IndexOf(tempobjs) < 10) {
+			if (tempobjs.transform.position.x < temppos.x - 1f && playercard.IndexOf(tempobjs) != 0) {
+				swap(tempobjs, playercard[playercard.IndexOf(tempobjs) - 1], playercard);
+				temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
 			}
-			if (tempobjs.transform.position.x > temppos.x + 1f && abcd.IndexOf(tempobjs) != 9) {
-				swap(tempobjs, abcd[abcd.IndexOf(tempobjs) + 1], abcd);
-				temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+			if (tempobjs.transform.position.x > temppos.x + 1f && playercard.IndexOf(tempobjs) != 9) {
+				swap(tempobjs, playercard[playercard.IndexOf(tempobjs) + 1], playercard);
+				temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
 			}
 		} else {
-			if (tempobjs.transform.position.x < temppos.x - 1f && abcd.IndexOf(tempobjs) != 10) {
-				swap(tempobjs, abcd[abcd.IndexOf(tempobjs) - 1], abcd);
-				temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+			if (tempobjs.transform.position.x < temppos.x - 1f && playercard.IndexOf(tempobjs) != 10) {
+				swap(tempobjs, playercard[playercard.IndexOf(tempobjs) - 1], playercard);
+				temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
 			}
-			if (tempobjs.transform.position.x > temppos.x + 1f && abcd.IndexOf(tempobjs) != abcd.Count - 1) {
-				swap(tempobjs, abcd[abcd.IndexOf(tempobjs) + 1], abcd);
-				temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+			if (tempobjs.transform.position.x > temppos.x + 1f && playercard.IndexOf(tempobjs) != playercard.Count - 1) {
+				swap(tempobjs, playercard[playercard.IndexOf(tempobjs) + 1], playercard);
+				temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
 			}
 		}
 	}
@@ -1563,23 +1563,23 @@ public class play : MonoBehaviour {
 	/// Ranks wrap between 14 and 2. Otherwise the ordinary rank-or-suit rules in normalprevious1
 	/// apply.
 	/// </summary>
-	void normalprevious (GameObject temp, List<GameObject> abcd, string abcde) {
+	void normalprevious (GameObject temp, List<GameObject> playercard, string previouscard) {
 		if (deckcardenabled == 1) {
 			// Ranks wrap at this end: on a 14 only a 13, 2 or 14 may follow, and on a 2 only a 14,
 			// 3 or 2. Every other rank falls to the plus-or-minus-one test below.
-			if (int.Parse(abcde.Substring(0, abcde.Length - 1)) == 14) {
+			if (int.Parse(previouscard.Substring(0, previouscard.Length - 1)) == 14) {
 				if (int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 13 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 2 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 14) {
-					normalprevious1(temp, abcd, abcde);
+					normalprevious1(temp, playercard, previouscard);
 				}
-			}else if (int.Parse(abcde.Substring(0, abcde.Length - 1)) == 2) {
+			}else if (int.Parse(previouscard.Substring(0, previouscard.Length - 1)) == 2) {
 				if (int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 14 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 3 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 2) {
-					normalprevious1(temp, abcd, abcde);
+					normalprevious1(temp, playercard, previouscard);
 				}
-			}else if (int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(abcde.Substring(0, abcde.Length - 1)) + 1 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(abcde.Substring(0, abcde.Length - 1)) - 1 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(abcde.Substring(0, abcde.Length - 1))) {
-				normalprevious1(temp, abcd, abcde);
+			}else if (int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(previouscard.Substring(0, previouscard.Length - 1)) + 1 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(previouscard.Substring(0, previouscard.Length - 1)) - 1 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(previouscard.Substring(0, previouscard.Length - 1))) {
+				normalprevious1(temp, playercard, previouscard);
 			}
 		} else {
-			normalprevious1(temp, abcd, abcde);
+			normalprevious1(temp, playercard, previouscard);
 		}
 	}
 
@@ -1587,7 +1587,7 @@ public class play : MonoBehaviour {
 	/// Moves the played card onto the open pile, updates the statistics, returns all but the top
 	/// open card to the draw deck, and checks whether the player has emptied their hand.
 	/// </summary>
-	void normalprevious2 (GameObject temp, List<GameObject> abcd, string abcde) {
+	void normalprevious2 (GameObject temp, List<GameObject> playercard, string previouscard) {
 		temp.tag = "opentag";
 		
 		// Clearing tempstr drops any suit chosen with a 14, so the next comparison uses the real
@@ -1596,7 +1596,7 @@ public class play : MonoBehaviour {
 		temppos = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.63f, 0f));
 		temppos.z = 0f;
 		temp.transform.position = temppos;
-		abcd.Remove(temp);
+		playercard.Remove(temp);
 		opencard.Add(temp);
 
 		// highestcard counts cards played since the last turn change, which resets it to 0.
@@ -1633,7 +1633,7 @@ public class play : MonoBehaviour {
 		// lastcardisone marks that a finishing card was special and forced a draw.
 		// patternviewbtnaction reads it to end the turn after a suit is chosen.
 		lastcardisone = false;
-		setpage(abcd);
+		setpage(playercard);
 		if (playerturn == "1") {
 			bool wontf = false;
 			foreach (string i in won) {
@@ -1819,10 +1819,10 @@ public class play : MonoBehaviour {
 	/// <summary>
 	/// Applies one card's effect and then moves it to the pile through normalprevious2. Card names
 	/// are a rank followed by one suit letter (s, h, d or c), so Substring(0, Length - 1) gives the
-	/// rank and the last character gives the suit. abcde is the top card's name, or the chosen
+	/// rank and the last character gives the suit. previouscard is the top card's name, or the chosen
 	/// "14x" name after a suit pick.
 	/// </summary>
-	void normalprevious1 (GameObject temp, List<GameObject> abcd, string abcde) {
+	void normalprevious1 (GameObject temp, List<GameObject> playercard, string previouscard) {
 		// A 14 opening a turn is playable on anything, but not straight after a 13 in the same
 		// turn. It clears any pending pickup or skip and opens the suit picker.
 		if (deckcardenabled == 0 && temp.name.Substring(0, temp.name.Length - 1) == "14" && card13enabled == 0) {
@@ -1854,8 +1854,8 @@ public class play : MonoBehaviour {
 			}
 			patternview.SetActive(true);
 			btnsound.GetComponent<AudioSource>().Play();
-			normalprevious2(temp, abcd, abcde);
-		}else if (temp.name.Substring(0, temp.name.Length - 1) == abcde.Substring(0, abcde.Length - 1) || temp.name.Substring(temp.name.Length - 1, 1) == abcde.Substring(abcde.Length - 1, 1)) {
+			normalprevious2(temp, playercard, previouscard);
+		}else if (temp.name.Substring(0, temp.name.Length - 1) == previouscard.Substring(0, previouscard.Length - 1) || temp.name.Substring(temp.name.Length - 1, 1) == previouscard.Substring(previouscard.Length - 1, 1)) {
 			if (temp.name.Substring(0, temp.name.Length - 1) == "13") {
 				// A 13 resets deckcardenabled to 0, so the same player may keep playing or draw as
 				// if the turn had not started. card13enabled stops a 14 from opening that
@@ -1931,7 +1931,7 @@ public class play : MonoBehaviour {
 				card8enabled = 0;
 			}
 			btnsound.GetComponent<AudioSource>().Play();
-			normalprevious2(temp, abcd, abcde);
+			normalprevious2(temp, playercard, previouscard);
 		}
 	}
 
@@ -1941,31 +1941,31 @@ public class play : MonoBehaviour {
 	/// more cards, the first ten fill 0.05 to 0.95 and the rest are centred at y 0.34. Example: 13
 	/// cards give xx = 0.5 - 1 * 0.1 = 0.4, so the three upper cards sit at 0.4, 0.5 and 0.6.
 	/// </summary>
-	void setpage (List<GameObject> abcd) {
+	void setpage (List<GameObject> playercard) {
 		float xx = 0f;
-		if (abcd.Count < 11) {
-			if (abcd.Count % 2 == 0) {
+		if (playercard.Count < 11) {
+			if (playercard.Count % 2 == 0) {
 				xx = 0.55f;
 				// Integer division: Count / 2 is truncated before the float multiply.
-				xx = xx - ((abcd.Count / 2) * 0.1f);
+				xx = xx - ((playercard.Count / 2) * 0.1f);
 			}else {
 				xx = 0.5f;
-				xx = xx - (((abcd.Count - 1) / 2) * 0.1f);
+				xx = xx - (((playercard.Count - 1) / 2) * 0.1f);
 			}
-			for (int i = 0; i < abcd.Count; i++) {
+			for (int i = 0; i < playercard.Count; i++) {
 				temppos = Camera.main.ViewportToWorldPoint(new Vector3(xx + (i*0.1f), 0.12f, 0f));
 				temppos.z = 0f;
-				abcd[i].transform.position = temppos;
+				playercard[i].transform.position = temppos;
 			}
 		} else {
 			xx = 0.05f;
-			for (int i = 0; i < abcd.Count; i++) {
-				if (abcd.Count % 2 == 0) {
+			for (int i = 0; i < playercard.Count; i++) {
+				if (playercard.Count % 2 == 0) {
 					xx = 0.55f;
-					xx = xx - (((abcd.Count - 10) / 2) * 0.1f);
+					xx = xx - (((playercard.Count - 10) / 2) * 0.1f);
 				}else {
 					xx = 0.5f;
-					xx = xx - (((abcd.Count - 11) / 2) * 0.1f);
+					xx = xx - (((playercard.Count - 11) / 2) * 0.1f);
 				}
 				if (i < 10) {
 					temppos = Camera.main.ViewportToWorldPoint(new Vector3(0.05f + (i*0.1f), 0.12f, 0f));
@@ -1973,7 +1973,7 @@ public class play : MonoBehaviour {
 					temppos = Camera.main.ViewportToWorldPoint(new Vector3(xx + ((i - 10)*0.1f), 0.34f, 0f));
 				}
 				temppos.z = 0f;
-				abcd[i].transform.position = temppos;
+				playercard[i].transform.position = temppos;
 			}
 		}
 	}

@@ -1111,15 +1111,15 @@ public class single : MonoBehaviour
     }
     /// <summary>
     /// Exchanges two cards' places in the list and lays the hand out again. Both cards must be in
-    /// abcd, or IndexOf returns -1.
+    /// playercard, or IndexOf returns -1.
     /// </summary>
-    void swap(GameObject firstobj, GameObject lastobj, List<GameObject> abcd)
+    void swap(GameObject firstobj, GameObject lastobj, List<GameObject> playercard)
     {
-        int index = abcd.IndexOf(firstobj);
-        int index1 = abcd.IndexOf(lastobj);
-        abcd[index] = lastobj;
-        abcd[index1] = firstobj;
-        setpage(abcd);
+        int index = playercard.IndexOf(firstobj);
+        int index1 = playercard.IndexOf(lastobj);
+        playercard[index] = lastobj;
+        playercard[index1] = firstobj;
+        setpage(playercard);
     }
     /// <summary>
     /// A card counts as dragged only after the button has been held for half a second. Until then a
@@ -1137,9 +1137,9 @@ public class single : MonoBehaviour
     /// Dragging above 0.2 moves the card into the second row, from index 10 on, and dragging below
     /// moves it into the first row.
     /// </summary>
-    void cardmovement(List<GameObject> abcd)
+    void cardmovement(List<GameObject> playercard)
     {
-        if (abcd.Count > 7)
+        if (playercard.Count > 7)
         {
             if (Camera.main.ScreenToViewportPoint(Input.mousePosition).y > 0.09f)
             {
@@ -1154,66 +1154,66 @@ public class single : MonoBehaviour
         {
             tempobjs.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, tempobjs.transform.position.y, -1f);
         }
-        if (abcd.Count > 10 && abcd.IndexOf(tempobjs) < 10 && temppos1.y > 0.2f)
+        if (playercard.Count > 10 && playercard.IndexOf(tempobjs) < 10 && temppos1.y > 0.2f)
         {
-            for (int x = abcd.IndexOf(tempobjs) + 1; x < 10; x++)
+            for (int x = playercard.IndexOf(tempobjs) + 1; x < 10; x++)
             {
-                swap(tempobjs, abcd[x], abcd);
-                temppos = abcd[x + 1].transform.position;
+                swap(tempobjs, playercard[x], playercard);
+                temppos = playercard[x + 1].transform.position;
             }
-            swap(tempobjs, abcd[10], abcd);
-            temppos = abcd[Mathf.Min(11, abcd.Count - 1)].transform.position;
+            swap(tempobjs, playercard[10], playercard);
+            temppos = playercard[Mathf.Min(11, playercard.Count - 1)].transform.position;
         }
-        if (abcd.IndexOf(tempobjs) > 9 && temppos1.y < 0.2f)
+        if (playercard.IndexOf(tempobjs) > 9 && temppos1.y < 0.2f)
         {
-            for (int x = abcd.IndexOf(tempobjs) - 1; x > 9; x--)
+            for (int x = playercard.IndexOf(tempobjs) - 1; x > 9; x--)
             {
-                swap(tempobjs, abcd[x], abcd);
-                temppos = abcd[x - 1].transform.position;
+                swap(tempobjs, playercard[x], playercard);
+                temppos = playercard[x - 1].transform.position;
             }
-            swap(tempobjs, abcd[9], abcd);
-            temppos = abcd[8].transform.position;
+            swap(tempobjs, playercard[9], playercard);
+            temppos = playercard[8].transform.position;
         }
-        if (abcd.Count < 11)
+        if (playercard.Count < 11)
         {
             // The card swaps with a neighbour once it has moved more than 1 world unit from its
             // slot, so small moves do nothing. In the two-row case, each row swaps only within
             // itself: indices 0 to 9, or 10 and up.
-            if (tempobjs.transform.position.x < temppos.x - 1.0f && abcd.IndexOf(tempobjs) != 0)
+            if (tempobjs.transform.position.x < temppos.x - 1.0f && playercard.IndexOf(tempobjs) != 0)
             {
-                swap(tempobjs, abcd[abcd.IndexOf(tempobjs) - 1], abcd);
-                temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+                swap(tempobjs, playercard[playercard.IndexOf(tempobjs) - 1], playercard);
+                temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
             }
-            if (tempobjs.transform.position.x > temppos.x + 1.0f && abcd.IndexOf(tempobjs) != abcd.Count - 1)
+            if (tempobjs.transform.position.x > temppos.x + 1.0f && playercard.IndexOf(tempobjs) != playercard.Count - 1)
             {
-                swap(tempobjs, abcd[abcd.IndexOf(tempobjs) + 1], abcd);
-                temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+                swap(tempobjs, playercard[playercard.IndexOf(tempobjs) + 1], playercard);
+                temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
             }
         }
-        else if (abcd.IndexOf(tempobjs) < 10)
+        else if (playercard.IndexOf(tempobjs) < 10)
         {
-            if (tempobjs.transform.position.x < temppos.x - 1.0f && abcd.IndexOf(tempobjs) != 0)
+            if (tempobjs.transform.position.x < temppos.x - 1.0f && playercard.IndexOf(tempobjs) != 0)
             {
-                swap(tempobjs, abcd[abcd.IndexOf(tempobjs) - 1], abcd);
-                temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+                swap(tempobjs, playercard[playercard.IndexOf(tempobjs) - 1], playercard);
+                temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
             }
-            if (tempobjs.transform.position.x > temppos.x + 1.0f && abcd.IndexOf(tempobjs) != 9)
+            if (tempobjs.transform.position.x > temppos.x + 1.0f && playercard.IndexOf(tempobjs) != 9)
             {
-                swap(tempobjs, abcd[abcd.IndexOf(tempobjs) + 1], abcd);
-                temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+                swap(tempobjs, playercard[playercard.IndexOf(tempobjs) + 1], playercard);
+                temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
             }
         }
         else
         {
-            if (tempobjs.transform.position.x < temppos.x - 1.0f && abcd.IndexOf(tempobjs) != 10)
+            if (tempobjs.transform.position.x < temppos.x - 1.0f && playercard.IndexOf(tempobjs) != 10)
             {
-                swap(tempobjs, abcd[abcd.IndexOf(tempobjs) - 1], abcd);
-                temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+                swap(tempobjs, playercard[playercard.IndexOf(tempobjs) - 1], playercard);
+                temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
             }
-            if (tempobjs.transform.position.x > temppos.x + 1.0f && abcd.IndexOf(tempobjs) != abcd.Count - 1)
+            if (tempobjs.transform.position.x > temppos.x + 1.0f && playercard.IndexOf(tempobjs) != playercard.Count - 1)
             {
-                swap(tempobjs, abcd[abcd.IndexOf(tempobjs) + 1], abcd);
-                temppos = abcd[abcd.IndexOf(tempobjs)].transform.position;
+                swap(tempobjs, playercard[playercard.IndexOf(tempobjs) + 1], playercard);
+                temppos = playercard[playercard.IndexOf(tempobjs)].transform.position;
             }
         }
     }
@@ -1581,34 +1581,34 @@ public class single : MonoBehaviour
     /// Checks a card a human player taps. When deckcardenabled is 1 the player has already played
     /// this turn, so a follow-up card must be the same rank or one rank either side. Ranks wrap at
     /// the ends: after 14, only 13, 2 or 14 can follow, and after 2, only 14, 3 or 2.
-    /// normalprevious1 then also requires a rank or suit match with abcde.
+    /// normalprevious1 then also requires a rank or suit match with previouscard.
     /// </summary>
-    void normalprevious(GameObject temp, List<GameObject> abcd, string abcde)
+    void normalprevious(GameObject temp, List<GameObject> playercard, string previouscard)
     {
         if (deckcardenabled == 1)
         {
-            if (int.Parse(abcde.Substring(0, abcde.Length - 1)) == 14)
+            if (int.Parse(previouscard.Substring(0, previouscard.Length - 1)) == 14)
             {
                 if (int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 13 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 2 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 14)
                 {
-                    normalprevious1(temp, abcd, abcde);
+                    normalprevious1(temp, playercard, previouscard);
                 }
             }
-            else if (int.Parse(abcde.Substring(0, abcde.Length - 1)) == 2)
+            else if (int.Parse(previouscard.Substring(0, previouscard.Length - 1)) == 2)
             {
                 if (int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 14 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 3 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == 2)
                 {
-                    normalprevious1(temp, abcd, abcde);
+                    normalprevious1(temp, playercard, previouscard);
                 }
             }
-            else if (int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(abcde.Substring(0, abcde.Length - 1)) + 1 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(abcde.Substring(0, abcde.Length - 1)) - 1 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(abcde.Substring(0, abcde.Length - 1)))
+            else if (int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(previouscard.Substring(0, previouscard.Length - 1)) + 1 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(previouscard.Substring(0, previouscard.Length - 1)) - 1 || int.Parse(temp.name.Substring(0, temp.name.Length - 1)) == int.Parse(previouscard.Substring(0, previouscard.Length - 1)))
             {
-                normalprevious1(temp, abcd, abcde);
+                normalprevious1(temp, playercard, previouscard);
             }
         }
         else
         {
-            normalprevious1(temp, abcd, abcde);
+            normalprevious1(temp, playercard, previouscard);
         }
     }
 
@@ -1618,7 +1618,7 @@ public class single : MonoBehaviour
     /// after this. A player who empties their hand finishes only when the last card is not a power
     /// card.
     /// </summary>
-    void normalprevious2(GameObject temp, List<GameObject> abcd, string abcde)
+    void normalprevious2(GameObject temp, List<GameObject> playercard, string previouscard)
     {
         temp.tag = "opentag";
 
@@ -1626,7 +1626,7 @@ public class single : MonoBehaviour
         temppos = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.63f, 0f));
         temppos.z = 0;
         temp.transform.position = temppos;
-        abcd.Remove(temp);
+        playercard.Remove(temp);
         opencard.Add(temp);
         // The computer picks a suit for its 14 by itself: the suit it holds most of. abcd1.Max
         // with IndexOf keeps the first maximum, so ties go to s, then c, then d, then h. For
@@ -1709,7 +1709,7 @@ public class single : MonoBehaviour
             }
         }
         lastcardisone = false;
-        setpage(abcd);
+        setpage(playercard);
         if (playerturn == "1")
         {
             bool wonplayerabcd = false;
@@ -1813,10 +1813,10 @@ public class single : MonoBehaviour
     /// <summary>
     /// Applies the effect of a card that has passed the checks and puts it on the pile. A 14 played
     /// as the first card of a turn, when no 13 is pending, opens the suit picker without any match
-    /// check. Any other card must share its rank or its suit with abcde. The card that abcde names
-    /// is either the top of the pile or the suit chosen for a 14.
+    /// check. Any other card must share its rank or its suit with previouscard. The card that
+    /// previouscard names is either the top of the pile or the suit chosen for a 14.
     /// </summary>
-    void normalprevious1(GameObject temp, List<GameObject> abcd, string abcde)
+    void normalprevious1(GameObject temp, List<GameObject> playercard, string previouscard)
     {
         // The first 14 of a turn is wild. It clears any pending 2 or 8 penalty and ends the
         // player's own plays, because deckcardenabled becomes 1.
@@ -1855,9 +1855,9 @@ public class single : MonoBehaviour
             }
             patternview.SetActive(true);
             btnsound.GetComponent<AudioSource>().Play();
-            normalprevious2(temp, abcd, abcde);
+            normalprevious2(temp, playercard, previouscard);
         }
-        else if (temp.name.Substring(0, temp.name.Length - 1) == abcde.Substring(0, abcde.Length - 1) || temp.name.Substring(temp.name.Length - 1, 1) == abcde.Substring(abcde.Length - 1, 1))
+        else if (temp.name.Substring(0, temp.name.Length - 1) == previouscard.Substring(0, previouscard.Length - 1) || temp.name.Substring(temp.name.Length - 1, 1) == previouscard.Substring(previouscard.Length - 1, 1))
         {
 
             // A 13 sets deckcardenabled back to 0, so the same player must play again as if the
@@ -1956,7 +1956,7 @@ public class single : MonoBehaviour
                 card8enabled = 0;
             }
             btnsound.GetComponent<AudioSource>().Play();
-            normalprevious2(temp, abcd, abcde);
+            normalprevious2(temp, playercard, previouscard);
         }
     }
     /// <summary>
@@ -1966,46 +1966,46 @@ public class single : MonoBehaviour
     /// From 11 cards on, the first ten fill a row from 0.05 to 0.95 and the rest go on a second row
     /// at y 0.34.
     /// </summary>
-    void setpage(List<GameObject> abcd)
+    void setpage(List<GameObject> playercard)
     {
         float diff = 0f;
-        if (abcd.Count < 11)
+        if (playercard.Count < 11)
         {
-            if (abcd.Count % 2 == 0)
+            if (playercard.Count % 2 == 0)
             {
                 diff = 0.55f;
-                // abcd.Count / 2 is integer division, so the offset steps in whole cards.
-                diff = diff - 0.1f * (abcd.Count / 2);
+                // playercard.Count / 2 is integer division, so the offset steps in whole cards.
+                diff = diff - 0.1f * (playercard.Count / 2);
             }
             else
             {
                 diff = 0.5f;
-                diff = diff - 0.1f * ((abcd.Count - 1) / 2);
+                diff = diff - 0.1f * ((playercard.Count - 1) / 2);
             }
-            for (int x = 0; x < abcd.Count; x++)
+            for (int x = 0; x < playercard.Count; x++)
             {
                 temppos = Camera.main.ViewportToWorldPoint(new Vector3(diff + x * 0.1f, 0.12f, 0f));
                 temppos.z = 0;
-                abcd[x].transform.position = temppos;
+                playercard[x].transform.position = temppos;
             }
         }
         else
         {
 
             diff = 0.05f;
-            for (int x = 0; x < abcd.Count; x++)
+            for (int x = 0; x < playercard.Count; x++)
             {
                 // Only the second row is centred this way. For 13 cards, diff = 0.5 - 0.1*1 = 0.4,
                 // so the three extra cards sit at 0.4, 0.5 and 0.6.
-                if (abcd.Count % 2 == 0)
+                if (playercard.Count % 2 == 0)
                 {
                     diff = 0.55f;
-                    diff = diff - 0.1f * ((abcd.Count - 10) / 2);
+                    diff = diff - 0.1f * ((playercard.Count - 10) / 2);
                 }
                 else
                 {
                     diff = 0.5f;
-                    diff = diff - 0.1f * ((abcd.Count - 11) / 2);
+                    diff = diff - 0.1f * ((playercard.Count - 11) / 2);
                 }
                 if (x < 10)
                 {
@@ -2016,7 +2016,7 @@ public class single : MonoBehaviour
                     temppos = Camera.main.ViewportToWorldPoint(new Vector3(diff + ((x - 10) * 0.1f), 0.34f, 0f));
                 }
                 temppos.z = 0;
-                abcd[x].transform.position = temppos;
+                playercard[x].transform.position = temppos;
             }
         }
     }
