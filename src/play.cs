@@ -309,19 +309,19 @@ public class play : MonoBehaviour {
 			}
 		}
 		// A skip never lands back on the player who played the 8s. When the turn reaches them
-		// again, the skip is cleared.
+		// has8, the skip is cleared.
 		if (card8have == pnos) {			
 			card8enabled = 0;
 		}
 		if (card8enabled != 0) {
-			bool again = false;
+			bool has8 = false;
 			for (int p = 0; p < nextcard.Count; p++) {
 				// A player facing a skip may answer only with an 8.
 				if (nextcard[p].name.Substring(0, nextcard[p].name.Length - 1) == "8") {
-					again = true;
+					has8 = true;
 				}
 			}
-			if (again == false) {
+			if (has8 == false) {
 				pickupalerttext.text = "Turn will be skipped as you have no 8 cards";
 				pickupalertview.SetActive(true);
 				// checkpower is the player number followed by 1 for "skip" or 2 for "pick up",
@@ -341,15 +341,15 @@ public class play : MonoBehaviour {
 			card8enabled--;
 			}
 		}else if (card2enabled != 0) {
-			bool issame = false;
+			bool hascounter = false;
 			for (int p = 0; p < nextcard.Count; p++) {
 				// Any 2 or 11 can answer a pending pickup, even though a red 11 cancels it instead
 				// of adding to it.
 				if (nextcard[p].name.Substring(0, nextcard[p].name.Length - 1) == "2" || nextcard[p].name.Substring(0, nextcard[p].name.Length - 1) == "11") {
-					issame = true;
+					hascounter = true;
 				}
 			}
-			if (issame == false) {
+			if (hascounter == false) {
 				pickupalerttext.text = PlayerPrefs.GetString("p" + pnos + "username") + " you will pick up as you have no counter cards";
 				pickupalertview.SetActive(true);
 				checkpower = int.Parse(pnos + "2");
@@ -448,12 +448,12 @@ public class play : MonoBehaviour {
 	/// Sets the suit for a played 14. The top card's sprite becomes "14" plus the chosen suit
 	/// letter, and tempstr holds that name so the following plays are checked against the new suit.
 	/// </summary>
-	void patternviewbtnaction (string abcd) {
+	void patternviewbtnaction (string suitcard) {
 		btnsound.GetComponent<AudioSource>().Play();
-		opencard[opencard.Count - 1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + abcd);
+		opencard[opencard.Count - 1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + suitcard);
 		
 		tempstr.Clear();
-		tempstr.Add(abcd);
+		tempstr.Add(suitcard);
 
 		patternview.SetActive(false);
 
@@ -487,9 +487,9 @@ public class play : MonoBehaviour {
 		}		
 	}
 
-	void alertbtnaction (string abcd) {
+	void alertbtnaction (string answer) {
 		btnsound.GetComponent<AudioSource>().Play();
-		if (abcd == "no") {
+		if (answer == "no") {
 			alertview.SetActive(false);
 		} else {
 			Time.timeScale = 1f;
@@ -1072,17 +1072,17 @@ public class play : MonoBehaviour {
 	/// Turns a zero-based finishing index into a place label for the first four places. Other
 	/// values are returned unchanged.
 	/// </summary>
-	string giveno (string abcdefg) {
-		if (abcdefg == "0") {
-			abcdefg = "1st";
-		}else if (abcdefg == "1") {
-			abcdefg = "2nd";
-		}else if (abcdefg == "2") {
-			abcdefg = "3rd";
-		}else if (abcdefg == "3") {
-			abcdefg = "4th";
+	string giveno (string place) {
+		if (place == "0") {
+			place = "1st";
+		}else if (place == "1") {
+			place = "2nd";
+		}else if (place == "2") {
+			place = "3rd";
+		}else if (place == "3") {
+			place = "4th";
 		}
-		return abcdefg;
+		return place;
 	}
 	
 	// Update is called once per frame
@@ -1113,57 +1113,57 @@ public class play : MonoBehaviour {
 		
 		// Players who have finished show their place instead of a card count. The first pass above
 		// is overwritten here.
-		bool asdf = false;
+		bool playerwon = false;
 		foreach (string i in won) {
 			if (i.Contains("1")) {
-				asdf = true;
+				playerwon = true;
 			}
 		}
-		if (asdf) {
+		if (playerwon) {
 			player1totalcard.text = PlayerPrefs.GetString("p1username") + ": " + "(" + giveno(won.IndexOf("1").ToString()) + ")";
 		} else {
 			player1totalcard.text = PlayerPrefs.GetString("p1username") + ": " + player1card.Count.ToString();
 		}
-		asdf = false;
+		playerwon = false;
 		foreach (string i in won) {
 			if (i.Contains("2")) {
-				asdf = true;
+				playerwon = true;
 			}
 		}
-		if (asdf) {
+		if (playerwon) {
 			player2totalcard.text = PlayerPrefs.GetString("p2username") + ": " + "(" + giveno(won.IndexOf("2").ToString()) + ")";
 		} else {
 			player2totalcard.text = PlayerPrefs.GetString("p2username") + ": " + player2card.Count.ToString();
 		}
-		asdf = false;
+		playerwon = false;
 		foreach (string i in won) {
 			if (i.Contains("3")) {
-				asdf = true;
+				playerwon = true;
 			}
 		}
-		if (asdf) {
+		if (playerwon) {
 			player3totalcard.text = PlayerPrefs.GetString("p3username") + ": " + "(" + giveno(won.IndexOf("3").ToString()) + ")";
 		} else {
 			player3totalcard.text = PlayerPrefs.GetString("p3username") + ": " + player3card.Count.ToString();
 		}
-		asdf = false;
+		playerwon = false;
 		foreach (string i in won) {
 			if (i.Contains("4")) {
-				asdf = true;
+				playerwon = true;
 			}
 		}
-		if (asdf) {
+		if (playerwon) {
 			player4totalcard.text = PlayerPrefs.GetString("p4username") + ": " + "(" + giveno(won.IndexOf("4").ToString()) + ")";
 		} else {
 			player4totalcard.text = PlayerPrefs.GetString("p4username") + ": " + player4card.Count.ToString();
 		}
-		asdf = false;
+		playerwon = false;
 		foreach (string i in won) {
 			if (i.Contains("5")) {
-				asdf = true;
+				playerwon = true;
 			}
 		}
-		if (asdf) {
+		if (playerwon) {
 			player5totalcard.text = PlayerPrefs.GetString("p5username") + ": " + "(" + giveno(won.IndexOf("5").ToString()) + ")";
 		} else {
 			player5totalcard.text = PlayerPrefs.GetString("p5username") + ": " + player5card.Count.ToString();
@@ -1635,18 +1635,18 @@ public class play : MonoBehaviour {
 		lastcardisone = false;
 		setpage(playercard);
 		if (playerturn == "1") {
-			bool wontf = false;
+			bool playerwon = false;
 			foreach (string i in won) {
 				if (i.Contains("1")) {
-					wontf = true;
+					playerwon = true;
 				}
 			}
 			// A player already in won is skipped, so finishing twice cannot add them again.
-			if (player1card.Count == 0 && wontf == false) {
-				GameObject temp1 = opencard[opencard.Count - 1];
+			if (player1card.Count == 0 && playerwon == false) {
+				GameObject lastcardplayed = opencard[opencard.Count - 1];
 				// Going out on a 2, 8, 11, 13 or 14 is not allowed. The player draws one card, the
 				// hand is hidden, and the turn ends.
-				if (temp1.name.Substring(0, temp1.name.Length - 1) == "2" || temp1.name.Substring(0, temp1.name.Length - 1) == "8" || temp1.name.Substring(0, temp1.name.Length - 1) == "11" || temp1.name.Substring(0, temp1.name.Length - 1) == "13" || temp1.name.Substring(0, temp1.name.Length - 1) == "14") {
+				if (lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "2" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "8" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "11" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "13" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "14") {
 					svtotalforcepickups.text = (int.Parse(svtotalforcepickups.text) + 1).ToString();
 					playerstartcard(temppos, "player1tag");
 					lastcardisone = true;
@@ -1656,7 +1656,7 @@ public class play : MonoBehaviour {
 					}
 					// A 14 leaves the suit picker open, so the countdown starts from
 					// patternviewbtnaction instead of here.
-					if (temp1.name.Substring(0, temp1.name.Length - 1) != "14") {
+					if (lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) != "14") {
 						counter = 6;
 						StartCoroutine(nextturnbtnaction());
 					}
@@ -1679,15 +1679,15 @@ public class play : MonoBehaviour {
 				}
 			}
 		}else if (playerturn == "2") {
-			bool wontf = false;
+			bool playerwon = false;
 			foreach (string i in won) {
 				if (i.Contains("2")) {
-					wontf = true;
+					playerwon = true;
 				}
 			}
-			if (player2card.Count == 0 && wontf == false) {
-				GameObject temp2 = opencard[opencard.Count - 1];
-				if (temp2.name.Substring(0, temp2.name.Length - 1) == "2" || temp2.name.Substring(0, temp2.name.Length - 1) == "8" || temp2.name.Substring(0, temp2.name.Length - 1) == "11" || temp2.name.Substring(0, temp2.name.Length - 1) == "13" || temp2.name.Substring(0, temp2.name.Length - 1) == "14") {
+			if (player2card.Count == 0 && playerwon == false) {
+				GameObject lastcardplayed = opencard[opencard.Count - 1];
+				if (lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "2" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "8" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "11" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "13" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "14") {
 					svtotalforcepickups.text = (int.Parse(svtotalforcepickups.text) + 1).ToString();
 					playerstartcard(temppos, "player2tag");
 					lastcardisone = true;
@@ -1695,7 +1695,7 @@ public class play : MonoBehaviour {
 					for(int i = 0; i < player2card.Count; i++) {
 						player2card[i].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("back_card");
 					}
-					if (temp2.name.Substring(0, temp2.name.Length - 1) != "14") {
+					if (lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) != "14") {
 						counter = 6;
 						StartCoroutine(nextturnbtnaction());
 					}
@@ -1713,15 +1713,15 @@ public class play : MonoBehaviour {
 				}
 			}
 		}else if (playerturn == "3") {
-			bool wontf = false;
+			bool playerwon = false;
 			foreach (string i in won) {
 				if (i.Contains("3")) {
-					wontf = true;
+					playerwon = true;
 				}
 			}
-			if (player3card.Count == 0 && wontf == false) {
-				GameObject temp3 = opencard[opencard.Count - 1];
-				if (temp3.name.Substring(0, temp3.name.Length - 1) == "2" || temp3.name.Substring(0, temp3.name.Length - 1) == "8" || temp3.name.Substring(0, temp3.name.Length - 1) == "11" || temp3.name.Substring(0, temp3.name.Length - 1) == "13" || temp3.name.Substring(0, temp3.name.Length - 1) == "14") {
+			if (player3card.Count == 0 && playerwon == false) {
+				GameObject lastcardplayed = opencard[opencard.Count - 1];
+				if (lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "2" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "8" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "11" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "13" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "14") {
 					svtotalforcepickups.text = (int.Parse(svtotalforcepickups.text) + 1).ToString();
 					playerstartcard(temppos, "player3tag");
 					lastcardisone = true;
@@ -1729,7 +1729,7 @@ public class play : MonoBehaviour {
 					for(int i = 0; i < player3card.Count; i++) {
 						player3card[i].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("back_card");
 					}
-					if (temp3.name.Substring(0, temp3.name.Length - 1) != "14") {
+					if (lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) != "14") {
 						counter = 6;
 						StartCoroutine(nextturnbtnaction());
 					}
@@ -1747,15 +1747,15 @@ public class play : MonoBehaviour {
 				}
 			}
 		}else if (playerturn == "4") {
-			bool wontf = false;
+			bool playerwon = false;
 			foreach (string i in won) {
 				if (i.Contains("4")) {
-					wontf = true;
+					playerwon = true;
 				}
 			}
-			if (player4card.Count == 0 && wontf == false) {
-				GameObject temp4 = opencard[opencard.Count - 1];
-				if (temp4.name.Substring(0, temp4.name.Length - 1) == "2" || temp4.name.Substring(0, temp4.name.Length - 1) == "8" || temp4.name.Substring(0, temp4.name.Length - 1) == "11" || temp4.name.Substring(0, temp4.name.Length - 1) == "13" || temp4.name.Substring(0, temp4.name.Length - 1) == "14") {
+			if (player4card.Count == 0 && playerwon == false) {
+				GameObject lastcardplayed = opencard[opencard.Count - 1];
+				if (lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "2" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "8" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "11" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "13" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "14") {
 					svtotalforcepickups.text = (int.Parse(svtotalforcepickups.text) + 1).ToString();
 					playerstartcard(temppos, "player4tag");
 					lastcardisone = true;
@@ -1763,7 +1763,7 @@ public class play : MonoBehaviour {
 					for(int i = 0; i < player4card.Count; i++) {
 						player4card[i].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("back_card");
 					}
-					if (temp4.name.Substring(0, temp4.name.Length - 1) != "14") {
+					if (lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) != "14") {
 						counter = 6;
 						StartCoroutine(nextturnbtnaction());
 					}
@@ -1781,15 +1781,15 @@ public class play : MonoBehaviour {
 				}
 			}
 		}else if (playerturn == "5") {
-			bool wontf = false;
+			bool playerwon = false;
 			foreach (string i in won) {
 				if (i.Contains("5")) {
-					wontf = true;
+					playerwon = true;
 				}
 			}
-			if (player5card.Count == 0 && wontf == false) {
-				GameObject temp5 = opencard[opencard.Count - 1];
-				if (temp5.name.Substring(0, temp5.name.Length - 1) == "2" || temp5.name.Substring(0, temp5.name.Length - 1) == "8" || temp5.name.Substring(0, temp5.name.Length - 1) == "11" || temp5.name.Substring(0, temp5.name.Length - 1) == "13" || temp5.name.Substring(0, temp5.name.Length - 1) == "14") {
+			if (player5card.Count == 0 && playerwon == false) {
+				GameObject lastcardplayed = opencard[opencard.Count - 1];
+				if (lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "2" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "8" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "11" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "13" || lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) == "14") {
 					svtotalforcepickups.text = (int.Parse(svtotalforcepickups.text) + 1).ToString();
 					playerstartcard(temppos, "player5tag");
 					lastcardisone = true;
@@ -1797,7 +1797,7 @@ public class play : MonoBehaviour {
 					for(int i = 0; i < player5card.Count; i++) {
 						player5card[i].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("back_card");
 					}
-					if (temp5.name.Substring(0, temp5.name.Length - 1) != "14") {
+					if (lastcardplayed.name.Substring(0, lastcardplayed.name.Length - 1) != "14") {
 						counter = 6;
 						StartCoroutine(nextturnbtnaction());
 					}

@@ -39,7 +39,7 @@ public class single : MonoBehaviour
     string card8have = "";
     int counter;
     int checkpower = 0;
-    bool abcdefgh = false;
+    bool playagain = false;
     int highestcard = 0;
     public RectTransform contentrect;
     public Text helptxt;
@@ -356,7 +356,7 @@ public class single : MonoBehaviour
     /// Plays for the computer. With nothing played yet this turn, the first card that shares a suit
     /// or rank with the top card goes out. After that, only follow-ups are played: stacking 2s or
     /// 11s onto a penalty, a 13, 2 or 14 of the same suit after a 14, or a card of the same suit
-    /// within one rank. The method calls itself again while abcdefgh is set, so it keeps playing
+    /// within one rank. The method calls itself again while playagain is set, so it keeps playing
     /// until nothing fits. Playing an 8 stops the chain.
     /// </summary>
     void addcard()
@@ -364,7 +364,7 @@ public class single : MonoBehaviour
         clone = opencard[opencard.Count - 1];
         // A suit picked for a 14 stands in for the real top card, as it does for the player's taps.
         string topname = tempstr.Count == 0 ? clone.name : tempstr[0];
-        abcdefgh = false;
+        playagain = false;
         if (deckcardenabled == 0)
         {
             for (int x = 0; x < player2card.Count; x++)
@@ -404,7 +404,7 @@ public class single : MonoBehaviour
                     }
                     if (player2card[x].name.Substring(0, player2card[x].name.Length - 1) != "8")
                     {
-                        abcdefgh = true;
+                        playagain = true;
                     }
                     player2card[x].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + player2card[x].name);
                     normalprevious2(player2card[x], player2card, clone.name);
@@ -423,7 +423,7 @@ public class single : MonoBehaviour
                         player2card[x].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + player2card[x].name);
                         card2enabled = card2enabled + 2;
                         normalprevious2(player2card[x], player2card, clone.name);
-                        abcdefgh = true;
+                        playagain = true;
                         break;
                     }
                     else if (player2card[x].name == "11s" || player2card[x].name == "11c")
@@ -431,7 +431,7 @@ public class single : MonoBehaviour
                         player2card[x].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + player2card[x].name);
                         card2enabled = card2enabled + 5;
                         normalprevious2(player2card[x], player2card, clone.name);
-                        abcdefgh = true;
+                        playagain = true;
                         break;
                     }
                 }
@@ -448,7 +448,7 @@ public class single : MonoBehaviour
                             card2enabled = card2enabled + 2;
                             card8enabled = 0;
                         }
-                        abcdefgh = true;
+                        playagain = true;
                         player2card[x].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + player2card[x].name);
                         normalprevious2(player2card[x], player2card, clone.name);
                         break;
@@ -484,7 +484,7 @@ public class single : MonoBehaviour
                         }
                         if (player2card[x].name.Substring(0, player2card[x].name.Length - 1) != "8")
                         {
-                            abcdefgh = true;
+                            playagain = true;
                         }
                         player2card[x].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + player2card[x].name);
                         normalprevious2(player2card[x], player2card, clone.name);
@@ -493,7 +493,7 @@ public class single : MonoBehaviour
                 }
             }
         }
-        if (abcdefgh)
+        if (playagain)
         {
             addcard();
         }
@@ -542,15 +542,15 @@ public class single : MonoBehaviour
         }
         if (card8enabled != 0)
         {
-            bool abcd = false;
+            bool has8 = false;
             for (int x = 0; x < nextcard.Count; x++)
             {
                 if (nextcard[x].name.Substring(0, nextcard[x].name.Length - 1) == "8")
                 {
-                    abcd = true;
+                    has8 = true;
                 }
             }
-            if (abcd == false)
+            if (has8 == false)
             {
                 pickupalerttext.text = "Turn will be skipped as you have no 8 cards";
                 pickupalertview.SetActive(true);
@@ -576,17 +576,17 @@ public class single : MonoBehaviour
         }
         else if (card2enabled != 0)
         {
-            bool abcd = false;
+            bool hascounter = false;
             for (int x = 0; x < nextcard.Count; x++)
             {
                 // 11s of any suit count as an answer here: clubs and spades stack, and diamonds
                 // and hearts block.
                 if (nextcard[x].name.Substring(0, nextcard[x].name.Length - 1) == "2" || nextcard[x].name.Substring(0, nextcard[x].name.Length - 1) == "11")
                 {
-                    abcd = true;
+                    hascounter = true;
                 }
             }
-            if (abcd == false)
+            if (hascounter == false)
             {
                 pickupalerttext.text = PlayerPrefs.GetString("p" + pnos + "username") + " you will pick up as you have no counter cards";
                 pickupalertview.SetActive(true);
@@ -686,12 +686,12 @@ public class single : MonoBehaviour
     /// Applies the suit chosen after a 14. The top card's sprite is swapped for the chosen suit,
     /// and tempstr keeps it for matching the next card.
     /// </summary>
-    void patternviewbtnaction(string abcd)
+    void patternviewbtnaction(string suitcard)
     {
         btnsound.GetComponent<AudioSource>().Play();
-        opencard[opencard.Count - 1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + abcd);
+        opencard[opencard.Count - 1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + suitcard);
         tempstr.Clear();
-        tempstr.Add(abcd);
+        tempstr.Add(suitcard);
         patternview.SetActive(false);
         // If a 14 was a player's last card, they have already drawn one, so the turn is handed
         // over now.
@@ -720,10 +720,10 @@ public class single : MonoBehaviour
             }
         }
     }
-    void alertbtnaction(string abcd)
+    void alertbtnaction(string answer)
     {
         btnsound.GetComponent<AudioSource>().Play();
-        if (abcd == "no")
+        if (answer == "no")
         {
             alertview.SetActive(false);
         }
@@ -1220,25 +1220,25 @@ public class single : MonoBehaviour
     /// <summary>
     /// Turns a 0-based finishing index into a place label. Any other value is returned unchanged.
     /// </summary>
-    string giveno(string abcdefg)
+    string giveno(string place)
     {
-        if (abcdefg == "0")
+        if (place == "0")
         {
-            abcdefg = "1st";
+            place = "1st";
         }
-        else if (abcdefg == "1")
+        else if (place == "1")
         {
-            abcdefg = "2nd";
+            place = "2nd";
         }
-        else if (abcdefg == "2")
+        else if (place == "2")
         {
-            abcdefg = "3rd";
+            place = "3rd";
         }
-        else if (abcdefg == "3")
+        else if (place == "3")
         {
-            abcdefg = "4th";
+            place = "4th";
         }
-        return abcdefg;
+        return place;
     }
     /// <summary>
     /// Runs every frame. It keeps the turn arrows, the card counts and the "LC" marks up to date,
@@ -1272,15 +1272,15 @@ public class single : MonoBehaviour
         player1totalcard.text = PlayerPrefs.GetString("p1username") + ": " + player1card.Count.ToString();
         player2totalcard.text = PlayerPrefs.GetString("p2username") + ": " + player2card.Count.ToString();
 
-        bool abcd = false;
+        bool playerwon = false;
         foreach (string so in won)
         {
             if (so.Contains("1"))
             {
-                abcd = true;
+                playerwon = true;
             }
         }
-        if (abcd == true)
+        if (playerwon == true)
         {
             // A player who has finished shows their place instead of a card count. The place comes
             // from their index in won.
@@ -1290,15 +1290,15 @@ public class single : MonoBehaviour
         {
             player1totalcard.text = PlayerPrefs.GetString("p1username") + ": " + player1card.Count.ToString();
         }
-        abcd = false;
+        playerwon = false;
         foreach (string so in won)
         {
             if (so.Contains("2"))
             {
-                abcd = true;
+                playerwon = true;
             }
         }
-        if (abcd == true)
+        if (playerwon == true)
         {
             player2totalcard.text = PlayerPrefs.GetString("p2username") + ": (" + giveno(won.IndexOf("2").ToString()) + ")";
         }
@@ -1628,7 +1628,7 @@ public class single : MonoBehaviour
         temp.transform.position = temppos;
         playercard.Remove(temp);
         opencard.Add(temp);
-        // The computer picks a suit for its 14 by itself: the suit it holds most of. abcd1.Max
+        // The computer picks a suit for its 14 by itself: the suit it holds most of. suitcount.Max
         // with IndexOf keeps the first maximum, so ties go to s, then c, then d, then h. For
         // example, counts 2,2,1,0 choose "14s".
         if (playerturn == "2" && temp.name.Substring(0, temp.name.Length - 1) == "14" && player2card.Count != 0)
@@ -1653,35 +1653,35 @@ public class single : MonoBehaviour
                     d++;
                 }
             }
-            List<int> abcd1 = new List<int>();
-            abcd1.Add(a);
-            abcd1.Add(b);
-            abcd1.Add(c);
-            abcd1.Add(d);
-            int maximum = abcd1.Max();
-            int index = abcd1.IndexOf(maximum);
-            string abcd2 = "";
+            List<int> suitcount = new List<int>();
+            suitcount.Add(a);
+            suitcount.Add(b);
+            suitcount.Add(c);
+            suitcount.Add(d);
+            int maximum = suitcount.Max();
+            int index = suitcount.IndexOf(maximum);
+            string suitcard = "";
             if (index == 0)
             {
-                abcd2 = "14s";
+                suitcard = "14s";
             }
             if (index == 1)
             {
-                abcd2 = "14c";
+                suitcard = "14c";
             }
             if (index == 2)
             {
-                abcd2 = "14d";
+                suitcard = "14d";
             }
             if (index == 3)
             {
-                abcd2 = "14h";
+                suitcard = "14h";
             }
-            opencard[opencard.Count - 1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + abcd2);
+            opencard[opencard.Count - 1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + suitcard);
             tempstr.Clear();
             // tempstr holds the suit chosen for a 14. The next card is matched against it instead
             // of the real top card, until the next play clears it.
-            tempstr.Add(abcd2);
+            tempstr.Add(suitcard);
         }
         // highestcard counts cards played in one turn. It is reset to 0 at each hand-over in
         // nextturnbtnaction, so the stat records the longest run within one turn.
@@ -1712,15 +1712,15 @@ public class single : MonoBehaviour
         setpage(playercard);
         if (playerturn == "1")
         {
-            bool wonplayerabcd = false;
+            bool playerwon = false;
             foreach(string st in won)
             {
                 if (st.Contains("1"))
                 {
-                    wonplayerabcd = true;
+                    playerwon = true;
                 }
             }
-            if (player1card.Count == 0 && wonplayerabcd==false)
+            if (player1card.Count == 0 && playerwon==false)
             {
                 GameObject lastcardplayed = opencard[opencard.Count - 1];
 
@@ -1767,15 +1767,15 @@ public class single : MonoBehaviour
         }
         else if (playerturn == "2")
         {
-            bool wonplayerabcd = false;
+            bool playerwon = false;
             foreach (string st in won)
             {
                 if (st.Contains("2"))
                 {
-                    wonplayerabcd = true;
+                    playerwon = true;
                 }
             }
-            if (player2card.Count == 0 && wonplayerabcd == false)
+            if (player2card.Count == 0 && playerwon == false)
             {
                 GameObject lastcardplayed = opencard[opencard.Count - 1];
 
