@@ -27,7 +27,7 @@ public class play : MonoBehaviour {
 
 	private List<GameObject> notopencard = new List<GameObject>();
 	private List<GameObject> opencard = new List<GameObject>();
-	private List<string> tempstr = new List<string>();
+	private List<string> chosensuit = new List<string>();
 	private GameObject[] tempobj;
 
 	public Text player1totalcard, player2totalcard, player3totalcard, player4totalcard, player5totalcard, pickupalerttext, winalerttext, winalerttext1;
@@ -446,14 +446,14 @@ public class play : MonoBehaviour {
 
 	/// <summary>
 	/// Sets the suit for a played 14. The top card's sprite becomes "14" plus the chosen suit
-	/// letter, and tempstr holds that name so the following plays are checked against the new suit.
+	/// letter, and chosensuit holds that name so the following plays are checked against the new suit.
 	/// </summary>
 	void patternviewbtnaction (string suitcard) {
 		btnsound.GetComponent<AudioSource>().Play();
 		opencard[opencard.Count - 1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + suitcard);
 		
-		tempstr.Clear();
-		tempstr.Add(suitcard);
+		chosensuit.Clear();
+		chosensuit.Add(suitcard);
 
 		patternview.SetActive(false);
 
@@ -461,7 +461,7 @@ public class play : MonoBehaviour {
 		if (lastcardisone == true) {
 			counter = 6;
 			StartCoroutine(nextturnbtnaction());
-		}else if (opencard[opencard.Count - 1].name.Substring(opencard[opencard.Count - 1].name.Length - 1, 1) != tempstr[0].Substring(tempstr[0].Length - 1, 1)) {
+		}else if (opencard[opencard.Count - 1].name.Substring(opencard[opencard.Count - 1].name.Length - 1, 1) != chosensuit[0].Substring(chosensuit[0].Length - 1, 1)) {
 			counter = 6;
 			StartCoroutine(nextturnbtnaction());
 		}else if (playerturn == "1") {
@@ -1336,10 +1336,10 @@ public class play : MonoBehaviour {
 									} else if (deckcardenabled == 1) {
 										normalprevious(hit.collider.gameObject, player1card, clone.name);
 									}
-								}else if (tempstr.Count == 0) {
+								}else if (chosensuit.Count == 0) {
 									normalprevious(hit.collider.gameObject, player1card, clone.name);
 								}else {
-									normalprevious(hit.collider.gameObject, player1card, tempstr[0]);
+									normalprevious(hit.collider.gameObject, player1card, chosensuit[0]);
 								}
 							}else if (hit.collider.tag == "player2tag") {
 								clone = opencard[opencard.Count - 1];
@@ -1384,10 +1384,10 @@ public class play : MonoBehaviour {
 									} else if (deckcardenabled == 1) {
 										normalprevious(hit.collider.gameObject, player2card, clone.name);
 									}
-								}else if (tempstr.Count == 0) {
+								}else if (chosensuit.Count == 0) {
 									normalprevious(hit.collider.gameObject, player2card, clone.name);
 								}else {
-									normalprevious(hit.collider.gameObject, player2card, tempstr[0]);
+									normalprevious(hit.collider.gameObject, player2card, chosensuit[0]);
 								}
 							}else if (hit.collider.tag == "player3tag") {
 								clone = opencard[opencard.Count - 1];
@@ -1432,10 +1432,10 @@ public class play : MonoBehaviour {
 									} else if (deckcardenabled == 1) {
 										normalprevious(hit.collider.gameObject, player3card, clone.name);
 									}
-								}else if (tempstr.Count == 0) {
+								}else if (chosensuit.Count == 0) {
 									normalprevious(hit.collider.gameObject, player3card, clone.name);
 								}else {
-									normalprevious(hit.collider.gameObject, player3card, tempstr[0]);
+									normalprevious(hit.collider.gameObject, player3card, chosensuit[0]);
 								}
 							}else if (hit.collider.tag == "player4tag") {
 								clone = opencard[opencard.Count - 1];
@@ -1480,10 +1480,10 @@ public class play : MonoBehaviour {
 									} else if (deckcardenabled == 1) {
 										normalprevious(hit.collider.gameObject, player4card, clone.name);
 									}
-								}else if (tempstr.Count == 0) {
+								}else if (chosensuit.Count == 0) {
 									normalprevious(hit.collider.gameObject, player4card, clone.name);
 								}else {
-									normalprevious(hit.collider.gameObject, player4card, tempstr[0]);
+									normalprevious(hit.collider.gameObject, player4card, chosensuit[0]);
 								}
 							}else if (hit.collider.tag == "player5tag") {
 								clone = opencard[opencard.Count - 1];
@@ -1528,10 +1528,10 @@ public class play : MonoBehaviour {
 									} else if (deckcardenabled == 1) {
 										normalprevious(hit.collider.gameObject, player5card, clone.name);
 									}
-								}else if (tempstr.Count == 0) {
+								}else if (chosensuit.Count == 0) {
 									normalprevious(hit.collider.gameObject, player5card, clone.name);
 								}else {
-									normalprevious(hit.collider.gameObject, player5card, tempstr[0]);
+									normalprevious(hit.collider.gameObject, player5card, chosensuit[0]);
 								}
 							}						
 						}
@@ -1590,9 +1590,9 @@ public class play : MonoBehaviour {
 	void normalprevious2 (GameObject temp, List<GameObject> playercard, string previouscard) {
 		temp.tag = "opentag";
 		
-		// Clearing tempstr drops any suit chosen with a 14, so the next comparison uses the real
+		// Clearing chosensuit drops any suit chosen with a 14, so the next comparison uses the real
 		// top card's name.
-		tempstr.Clear();
+		chosensuit.Clear();
 		temppos = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.63f, 0f));
 		temppos.z = 0f;
 		temp.transform.position = temppos;

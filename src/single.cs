@@ -28,7 +28,7 @@ public class single : MonoBehaviour
     List<string> won = new List<string>();
     List<GameObject> notopencard = new List<GameObject>();
     List<GameObject> opencard = new List<GameObject>();
-    List<string> tempstr = new List<string>();
+    List<string> chosensuit = new List<string>();
     GameObject clone;
     public GameObject[] arrowimg;
     GameObject[] tempobj;
@@ -363,7 +363,7 @@ public class single : MonoBehaviour
     {
         clone = opencard[opencard.Count - 1];
         // A suit picked for a 14 stands in for the real top card, as it does for the player's taps.
-        string topname = tempstr.Count == 0 ? clone.name : tempstr[0];
+        string topname = chosensuit.Count == 0 ? clone.name : chosensuit[0];
         playagain = false;
         if (deckcardenabled == 0)
         {
@@ -684,14 +684,14 @@ public class single : MonoBehaviour
     }
     /// <summary>
     /// Applies the suit chosen after a 14. The top card's sprite is swapped for the chosen suit,
-    /// and tempstr keeps it for matching the next card.
+    /// and chosensuit keeps it for matching the next card.
     /// </summary>
     void patternviewbtnaction(string suitcard)
     {
         btnsound.GetComponent<AudioSource>().Play();
         opencard[opencard.Count - 1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + suitcard);
-        tempstr.Clear();
-        tempstr.Add(suitcard);
+        chosensuit.Clear();
+        chosensuit.Add(suitcard);
         patternview.SetActive(false);
         // If a 14 was a player's last card, they have already drawn one, so the turn is handed
         // over now.
@@ -700,7 +700,7 @@ public class single : MonoBehaviour
             counter = 1;
             StartCoroutine(nextturnbtnaction());
         }
-        else if (opencard[opencard.Count - 1].name.Substring(opencard[opencard.Count - 1].name.Length - 1, 1) != tempstr[0].Substring(tempstr[0].Length - 1, 1))
+        else if (opencard[opencard.Count - 1].name.Substring(opencard[opencard.Count - 1].name.Length - 1, 1) != chosensuit[0].Substring(chosensuit[0].Length - 1, 1))
         {
             counter = 1;
             StartCoroutine(nextturnbtnaction());
@@ -1474,13 +1474,13 @@ public class single : MonoBehaviour
                                     // With no penalty pending, the tapped card is matched against
                                     // the chosen 14 suit if there is one, and otherwise against
                                     // the top card.
-                                    if (tempstr.Count == 0)
+                                    if (chosensuit.Count == 0)
                                     {
                                         normalprevious(hit1.collider.gameObject, player1card, clone.name);
                                     }
                                     else
                                     {
-                                        normalprevious(hit1.collider.gameObject, player1card, tempstr[0]);
+                                        normalprevious(hit1.collider.gameObject, player1card, chosensuit[0]);
                                     }
                                 }
                             }
@@ -1548,13 +1548,13 @@ public class single : MonoBehaviour
                                 }
                                 else
                                 {
-                                    if (tempstr.Count == 0)
+                                    if (chosensuit.Count == 0)
                                     {
                                         normalprevious(hit1.collider.gameObject, player2card, clone.name);
                                     }
                                     else
                                     {
-                                        normalprevious(hit1.collider.gameObject, player2card, tempstr[0]);
+                                        normalprevious(hit1.collider.gameObject, player2card, chosensuit[0]);
                                     }
                                 }
                             }
@@ -1622,7 +1622,7 @@ public class single : MonoBehaviour
     {
         temp.tag = "opentag";
 
-        tempstr.Clear();
+        chosensuit.Clear();
         temppos = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.63f, 0f));
         temppos.z = 0;
         temp.transform.position = temppos;
@@ -1678,10 +1678,10 @@ public class single : MonoBehaviour
                 suitcard = "14h";
             }
             opencard[opencard.Count - 1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("card/" + suitcard);
-            tempstr.Clear();
-            // tempstr holds the suit chosen for a 14. The next card is matched against it instead
+            chosensuit.Clear();
+            // chosensuit holds the suit chosen for a 14. The next card is matched against it instead
             // of the real top card, until the next play clears it.
-            tempstr.Add(suitcard);
+            chosensuit.Add(suitcard);
         }
         // highestcard counts cards played in one turn. It is reset to 0 at each hand-over in
         // nextturnbtnaction, so the stat records the longest run within one turn.
