@@ -309,7 +309,7 @@ public class play : MonoBehaviour {
 			}
 		}
 		// A skip never lands back on the player who played the 8s. When the turn reaches them
-		// has8, the skip is cleared.
+		// again, the skip is cleared.
 		if (card8have == pnos) {			
 			card8enabled = 0;
 		}
